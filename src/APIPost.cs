@@ -1,7 +1,6 @@
 using System;
 using DevKit.Interface;
 using System.Xml;
-using DevKit.Util;
 
 namespace DevKit.Core
 {

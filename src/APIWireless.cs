@@ -1,6 +1,5 @@
 using System.Xml;
 using DevKit.Interface;
-using DevKit.Util;
 
 namespace DevKit.Core
 {
