@@ -354,7 +354,7 @@ namespace DevKit.Core
       m_sEncode = getContent("/boot/result/encode");
       // The reply host is merged with setHost(ip, name), so the returned pair is added only if
       // that exact pair is not already stored.
-      setHost(getContent("/boot/result/host/name"), getContent("/boot/result/host/ip"));
+      setHost(getContent("/boot/result/host/ip"), getContent("/boot/result/host/name"));
       return true;
 		}
 
@@ -390,9 +390,8 @@ namespace DevKit.Core
       // 数据解析
       m_sDomainName = getContent("/boot/result/domainname");
       m_sEncode = getContent("/boot/result/encode");
-      // The first argument is the element text and the second the ip attribute, passed in this
-      // order to setHost(sIP, sName).
-      setHost(getContent("/boot/result/host"), getAttributes("/boot/result/host", "ip"));
+      // The ip attribute and the element text, in the order of setHost(sIP, sName).
+      setHost(getAttributes("/boot/result/host", "ip"), getContent("/boot/result/host"));
       return true;
 		}
 
@@ -432,7 +431,7 @@ namespace DevKit.Core
       // 数据解析
       m_sDomainName = getContent("/boot/result/domainname");
       m_sEncode = getContent("/boot/result/encode");
-      setHost(getContent("/boot/result/host/name"), getContent("/boot/result/host/ip"));
+      setHost(getContent("/boot/result/host/ip"), getContent("/boot/result/host/name"));
       return true;
 		}
 
@@ -1254,12 +1253,14 @@ namespace DevKit.Core
     public bool setDomainContact(ArrayList aDomainContact)
     {
       // The caller's list is kept by reference, so later changes to it show up here. Its items are
-      // read as DTODomain, while every other method expects Hashtable entries with "tag" and
-      // "contact".
+      // Hashtable entries with "tag" and "contact", as every other method reads them.
       m_aDomainContact = aDomainContact;
-      foreach(DTODomain oDomainContact in aDomainContact) 
-        if(oDomainContact.checkMessage())
-					setMessage(oDomainContact.getCode(),oDomainContact.getMessage());
+      foreach(Hashtable oDomainContact in aDomainContact) 
+      {
+        DTODomain oContact = (DTODomain)oDomainContact["contact"];
+        if(oContact.checkMessage())
+					setMessage(oContact.getCode(),oContact.getMessage());
+      }
       return true;
      }
 
