@@ -189,11 +189,10 @@ namespace DevKit.Core
 			ele_product.InnerText=m_sUserName;
 			oRequestNode.AppendChild(ele_product);
 
-			// A single "bind" element is reused for every domain in the list rather than a new one
-			// being created for each.
-			ele_product = m_oXML.CreateElement("bind");
+			// One "bind" element for each domain in the list.
 			foreach(string domain in m_aBindDomain)
 			{
+				ele_product = m_oXML.CreateElement("bind");
 				ele_product.InnerText=domain;
 				oRequestNode.AppendChild(ele_product);
 			}
@@ -245,9 +244,9 @@ namespace DevKit.Core
 			ele_product.InnerText=m_sUserName;
 			oRequestNode.AppendChild(ele_product);
 
-			ele_product = m_oXML.CreateElement("bind");
 			foreach(string domain in m_aBindDomain)
 			{
+				ele_product = m_oXML.CreateElement("bind");
 				ele_product.InnerText=domain;
 				oRequestNode.AppendChild(ele_product);
 			}
@@ -285,9 +284,9 @@ namespace DevKit.Core
 			setXML("HOST_CHECK",sDomain);
 
 			XmlNode oRequestNode = m_oXML.SelectSingleNode("/boot/request");
-			XmlElement  ele_product = m_oXML.CreateElement("bind");
 			foreach(string domain in m_aBindDomain)
 			{
+				XmlElement  ele_product = m_oXML.CreateElement("bind");
 				ele_product.InnerText=domain;
 				oRequestNode.AppendChild(ele_product);
 			}
@@ -479,9 +478,9 @@ namespace DevKit.Core
 				setMessage("3909","开通网站输入数据的非法，可能为空");
 			}
 			//处理绑定域名
-			ele_product = m_oXML.CreateElement("bind");
 			foreach(string domain in m_aBindDomain)
 			{
+				ele_product = m_oXML.CreateElement("bind");
 				ele_product.InnerText=domain;
 				oRequestNode.AppendChild(ele_product);
 			}
@@ -613,9 +612,9 @@ namespace DevKit.Core
 				setMessage("3915","输入数据的非法，可能为空");
 			}
 
-			ele_product = m_oXML.CreateElement("bind");
 			foreach(string domain in m_aBindDomain)
 			{
+				ele_product = m_oXML.CreateElement("bind");
 				ele_product.InnerText=domain;
 				oRequestNode.AppendChild(ele_product);
 			}
@@ -662,9 +661,9 @@ namespace DevKit.Core
 			ele_product.InnerText=m_sUserName;
 			oRequestNode.AppendChild(ele_product);
 
-			ele_product = m_oXML.CreateElement("bind");
 			foreach(string domain in m_aBindDomain)
 			{
+				ele_product = m_oXML.CreateElement("bind");
 				ele_product.InnerText=domain;
 				oRequestNode.AppendChild(ele_product);
 			}
@@ -799,9 +798,9 @@ namespace DevKit.Core
 			oRequestNode.AppendChild(ele_product);
         
 			//处理绑定域名
-			ele_product = m_oXML.CreateElement("bind");
 			foreach(string domain in m_aBindDomain)
 			{
+				ele_product = m_oXML.CreateElement("bind");
 				ele_product.InnerText=domain;
 				oRequestNode.AppendChild(ele_product);
 			}
