@@ -1,0 +1,126 @@
+using System;
+using DevKit.Core;
+using Xunit;
+
+namespace DevKit.Core.Tests
+{
+    // Every APIPost job, through the API and the registrar stand-in.
+    public class PostTests
+    {
+        public PostTests()
+        {
+            StandIn.Start();
+        }
+
+        static APIPost Service(string sDomain)
+        {
+            APIPost oPost = new APIPost();
+            oPost.setDomain(sDomain);
+            oPost.setProduct("MAIL_A");
+            oPost.setQuantity(5);
+            oPost.setPeriod(1);
+            return oPost;
+        }
+
+        static APIPost Opened(string sDomain)
+        {
+            APIPost oPost = Service(sDomain);
+            oPost.oDTOPost.setOrganization("Test Ltd");
+            oPost.oDTOPost.setAddress("1 Beijing Road");
+            oPost.oDTOPost.setCity("Beijing");
+            oPost.oDTOPost.setProvince("BJ");
+            oPost.oDTOPost.setCountry("CN");
+            oPost.oDTOPost.setPostcode("100080");
+            oPost.oDTOPost.setName("San Zhang");
+            oPost.oDTOPost.setPhone("86-10-12345678");
+            oPost.oDTOPost.setFax("86-10-12345679");
+            oPost.oDTOPost.setEmail("mail@test.example");
+            oPost.setContactAsp();
+            Assert.True(oPost.postNew(), oPost.getMessage());
+            return oPost;
+        }
+
+        [Fact]
+        public void CheckOpenThenCheckAgain()
+        {
+            string sDomain = StandIn.Unique("mailcheck") + ".com";
+            Assert.True(Service(sDomain).postCheck());
+            APIPost oPost = Opened(sDomain);
+            Assert.Equal(10, oPost.getCipher().Length);
+            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), oPost.getCreationDate());
+            Assert.Equal(DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), oPost.getExpirationDate());
+            APIPost oCheck = Service(sDomain);
+            Assert.False(oCheck.postCheck());
+            Assert.Equal("4901", oCheck.getCode());
+        }
+
+        [Fact]
+        public void DomainWithMailCannotOpenItAgain()
+        {
+            APIPost oAgain = Service(Opened(StandIn.Unique("mail") + ".com").getDomain());
+            Assert.False(oAgain.postNew());
+            Assert.Equal("2004", oAgain.getCode());
+        }
+
+        [Fact]
+        public void BadDomainStopsTheRequestBeforeSending()
+        {
+            APIPost oPost = Service("abc");
+            Assert.Equal("4904", oPost.getCode());
+            Assert.False(oPost.postCheck());
+            Assert.Equal("4904", oPost.getCode());
+        }
+
+        [Fact]
+        public void RenewAddsThePeriod()
+        {
+            APIPost oPost = Opened(StandIn.Unique("mail") + ".com");
+            oPost.setPeriod(2);
+            Assert.True(oPost.postRenew(), oPost.getMessage());
+            Assert.Equal(DateTime.Today.AddYears(3).ToString("yyyy-MM-dd"), oPost.getExpirationDate());
+        }
+
+        [Fact]
+        public void UpdateChangesProductAndQuantityFromTheCurrentOnes()
+        {
+            APIPost oPost = Opened(StandIn.Unique("mail") + ".com");
+            APIPost oWrong = Service(oPost.getDomain());
+            oWrong.setQuantity(6);
+            Assert.False(oWrong.postUpdate("MAIL_B", 10));
+            Assert.Equal("2005", oWrong.getCode());
+
+            Assert.True(oPost.postUpdate("MAIL_B", 10), oPost.getMessage());
+            APIPost oStatus = Service(oPost.getDomain());
+            Assert.True(oStatus.postGetStatus(), oStatus.getMessage());
+            Assert.Equal("MAIL_B", oStatus.getProduct());
+            Assert.Equal(10, oStatus.getQuantity());
+        }
+
+        [Fact]
+        public void GetStatusReadsTheService()
+        {
+            APIPost oPost = Opened(StandIn.Unique("mail") + ".com");
+            APIPost oStatus = Service(oPost.getDomain());
+            Assert.True(oStatus.postGetStatus(), oStatus.getMessage());
+            Assert.Equal("active", oStatus.getStatus());
+            Assert.Equal("default", oStatus.getGroup());
+            Assert.Equal(oPost.getCipher(), oStatus.getCipher());
+            Assert.Equal(oPost.getExpirationDate(), oStatus.getExpirationDate());
+        }
+
+        [Fact]
+        public void ContactIsReadAndChanged()
+        {
+            APIPost oPost = Opened(StandIn.Unique("mail") + ".com");
+            APIPost oReader = Service(oPost.getDomain());
+            Assert.True(oReader.postGetContact(), oReader.getMessage());
+            Assert.Equal("Test Ltd", oReader.getContactInfo().getOrganization());
+            oReader.getContactInfo().setName("Si Li");
+            Assert.True(oReader.postSetContact(), oReader.getMessage());
+
+            APIPost oAfter = Service(oPost.getDomain());
+            Assert.True(oAfter.postGetContact(), oAfter.getMessage());
+            Assert.Equal("Si Li", oAfter.getContactInfo().getName());
+        }
+    }
+}
