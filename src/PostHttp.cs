@@ -106,12 +106,13 @@ namespace DevKit.Core
                 string sDate2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                 FileStream   fs;
                 StreamWriter sw;
+                TextWriter   oConsole = Console.Out;
                 try
                 {
                     fs = new FileStream(m_bSaveDebug + sDate + ".xml", FileMode.Append);
                     sw = new StreamWriter((System.IO.Stream)fs);
-                    // Redirects the process-wide Console output to this file, and it is not
-                    // restored afterwards.
+                    // Redirects the process-wide Console output to this file while the log is
+                    // written; the earlier Console.Out is set back afterwards.
                     Console.SetOut(sw);
                     Console.WriteLine("--------time:" + sDate2 + "-----------------------------------------------");
                     Console.WriteLine("server:" + m_sServerUrl);
@@ -136,6 +137,10 @@ namespace DevKit.Core
                 catch
                 {
                     showDebug("PostHttp::无法写入日志文件！", "1");
+                }
+                finally
+                {
+                    Console.SetOut(oConsole);
                 }
             }
         }
