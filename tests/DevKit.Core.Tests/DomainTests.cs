@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Linq;
 using DevKit.Core;
@@ -9,8 +8,6 @@ namespace DevKit.Core.Tests
     // Every APIDomain job, through the API and the registrar stand-in.
     public class DomainTests
     {
-        static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
-
         public DomainTests()
         {
             StandIn.Start();
@@ -73,11 +70,6 @@ namespace DevKit.Core.Tests
             return oDomain;
         }
 
-        static string Years(int iYears)
-        {
-            return DateTime.Today.AddYears(iYears).ToString("yyyy-MM-dd");
-        }
-
         [Fact]
         public void CheckRegisterThenCheckAgain()
         {
@@ -91,8 +83,8 @@ namespace DevKit.Core.Tests
             oDomain.setContactAsp("ADM");
             Assert.True(oDomain.domainNew(), oDomain.getMessage());
             Assert.Equal(10, oDomain.getCipher().Length);
-            Assert.Equal(Today, oDomain.getCreationDate());
-            Assert.Equal(Years(2), oDomain.getExpirationDate());
+            Assert.Equal(StandIn.Years(0), oDomain.getCreationDate());
+            Assert.Equal(StandIn.Years(2), oDomain.getExpirationDate());
             Assert.False(oDomain.domainCheck());
             Assert.Equal("2901", oDomain.getCode());
         }
@@ -144,8 +136,8 @@ namespace DevKit.Core.Tests
             APIDomain oDomain = Registered();
             oDomain.setPeriod(2);
             Assert.True(oDomain.domainRenew(), oDomain.getMessage());
-            Assert.Equal(Years(3), oDomain.getExpirationDate());
-            Assert.Equal(Years(3), Status(oDomain.getDomainName()).getExpirationDate());
+            Assert.Equal(StandIn.Years(3), oDomain.getExpirationDate());
+            Assert.Equal(StandIn.Years(3), Status(oDomain.getDomainName()).getExpirationDate());
         }
 
         [Fact]
@@ -154,8 +146,8 @@ namespace DevKit.Core.Tests
             APIDomain oDomain = Registered();
             APIDomain oStatus = Status(oDomain.getDomainName());
             Assert.Equal(oDomain.getCipher(), oStatus.getCipher());
-            Assert.Equal(Today, oStatus.getCreationDate());
-            Assert.Equal(Years(1), oStatus.getExpirationDate());
+            Assert.Equal(StandIn.Years(0), oStatus.getCreationDate());
+            Assert.Equal(StandIn.Years(1), oStatus.getExpirationDate());
             Assert.Equal(new[] { "ns1.dns.example", "ns2.dns.example" }, oStatus.getNameServer().Cast<string>());
         }
 
@@ -270,7 +262,7 @@ namespace DevKit.Core.Tests
             APIDomain oNow = Open(oDomain.getDomainName());
             oNow.setAgent("agent2", "pass2");
             Assert.True(oNow.domainGetStatus(), oNow.getMessage());
-            Assert.Equal(Years(2), oNow.getExpirationDate());
+            Assert.Equal(StandIn.Years(2), oNow.getExpirationDate());
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Linq;
 using DevKit.Core;
@@ -14,9 +13,19 @@ namespace DevKit.Core.Tests
             StandIn.Start();
         }
 
-        static string Years(int iYears)
+        // A hosting or mail contact that passes every check.
+        internal static void Fill(DTOHost oContact)
         {
-            return DateTime.Today.AddYears(iYears).ToString("yyyy-MM-dd");
+            oContact.setOrganization("Test Ltd");
+            oContact.setAddress("1 Beijing Road");
+            oContact.setCity("Beijing");
+            oContact.setProvince("BJ");
+            oContact.setCountry("CN");
+            oContact.setPostcode("100080");
+            oContact.setName("San Zhang");
+            oContact.setPhone("86-10-12345678");
+            oContact.setFax("86-10-12345679");
+            oContact.setEmail("contact@test.example");
         }
 
         static APIHost Opened(params string[] aBind)
@@ -25,16 +34,7 @@ namespace DevKit.Core.Tests
             oHost.setProduct("HOST_A");
             oHost.setPeriod(1);
             foreach (string sBind in aBind) oHost.setBindDomain(sBind);
-            oHost.oDTOHost.setOrganization("Test Ltd");
-            oHost.oDTOHost.setAddress("1 Beijing Road");
-            oHost.oDTOHost.setCity("Beijing");
-            oHost.oDTOHost.setProvince("BJ");
-            oHost.oDTOHost.setCountry("CN");
-            oHost.oDTOHost.setPostcode("100080");
-            oHost.oDTOHost.setName("San Zhang");
-            oHost.oDTOHost.setPhone("86-10-12345678");
-            oHost.oDTOHost.setFax("86-10-12345679");
-            oHost.oDTOHost.setEmail("web@test.example");
+            Fill(oHost.oDTOHost);
             oHost.setContactAsp();
             Assert.True(oHost.hostNew(), oHost.getMessage());
             return oHost;
@@ -66,7 +66,7 @@ namespace DevKit.Core.Tests
             Assert.Equal("db_" + oHost.getUserName(), oHost.getDbname());
             Assert.Equal(100, oHost.getSpace());
             Assert.Equal(20, oHost.getDbspace());
-            Assert.Equal(Years(1), oHost.getExpirationDate());
+            Assert.Equal(StandIn.Years(1), oHost.getExpirationDate());
             Assert.Equal(new[] { sFirst, sSecond }, Status(oHost).getBindDomain().Cast<string>());
         }
 
@@ -90,8 +90,8 @@ namespace DevKit.Core.Tests
             APIHost oHost = Opened();
             oHost.setPeriod(2);
             Assert.True(oHost.hostRenew(), oHost.getMessage());
-            Assert.Equal(Years(3), oHost.getExpirationDate());
-            Assert.Equal(Years(3), Status(oHost).getExpirationDate());
+            Assert.Equal(StandIn.Years(3), oHost.getExpirationDate());
+            Assert.Equal(StandIn.Years(3), Status(oHost).getExpirationDate());
         }
 
         [Fact]
@@ -178,10 +178,10 @@ namespace DevKit.Core.Tests
             APIHost oHost = Opened();
             oHost.setPeriod(2);
             Assert.True(oHost.hostSpaceRenew(), oHost.getMessage());
-            Assert.Equal(Years(3), oHost.getExpirationDate());
+            Assert.Equal(StandIn.Years(3), oHost.getExpirationDate());
             oHost.setPeriod(3);
             Assert.True(oHost.hostDataBaseRenew(), oHost.getMessage());
-            Assert.Equal(Years(4), oHost.getExpirationDate());
+            Assert.Equal(StandIn.Years(4), oHost.getExpirationDate());
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System;
 using DevKit.Core;
 using Xunit;
 
@@ -25,16 +24,7 @@ namespace DevKit.Core.Tests
         static APIPost Opened(string sDomain)
         {
             APIPost oPost = Service(sDomain);
-            oPost.oDTOPost.setOrganization("Test Ltd");
-            oPost.oDTOPost.setAddress("1 Beijing Road");
-            oPost.oDTOPost.setCity("Beijing");
-            oPost.oDTOPost.setProvince("BJ");
-            oPost.oDTOPost.setCountry("CN");
-            oPost.oDTOPost.setPostcode("100080");
-            oPost.oDTOPost.setName("San Zhang");
-            oPost.oDTOPost.setPhone("86-10-12345678");
-            oPost.oDTOPost.setFax("86-10-12345679");
-            oPost.oDTOPost.setEmail("mail@test.example");
+            HostTests.Fill(oPost.oDTOPost);
             oPost.setContactAsp();
             Assert.True(oPost.postNew(), oPost.getMessage());
             return oPost;
@@ -47,8 +37,8 @@ namespace DevKit.Core.Tests
             Assert.True(Service(sDomain).postCheck());
             APIPost oPost = Opened(sDomain);
             Assert.Equal(10, oPost.getCipher().Length);
-            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), oPost.getCreationDate());
-            Assert.Equal(DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), oPost.getExpirationDate());
+            Assert.Equal(StandIn.Years(0), oPost.getCreationDate());
+            Assert.Equal(StandIn.Years(1), oPost.getExpirationDate());
             APIPost oCheck = Service(sDomain);
             Assert.False(oCheck.postCheck());
             Assert.Equal("4901", oCheck.getCode());
@@ -77,7 +67,7 @@ namespace DevKit.Core.Tests
             APIPost oPost = Opened(StandIn.Unique("mail") + ".com");
             oPost.setPeriod(2);
             Assert.True(oPost.postRenew(), oPost.getMessage());
-            Assert.Equal(DateTime.Today.AddYears(3).ToString("yyyy-MM-dd"), oPost.getExpirationDate());
+            Assert.Equal(StandIn.Years(3), oPost.getExpirationDate());
         }
 
         [Fact]

@@ -29,6 +29,12 @@ namespace DevKit.Core.Tests
             m_oServer.Value.ToString();
         }
 
+        // The date iYears from today, as the stand-in writes dates; Years(0) is today.
+        public static string Years(int iYears)
+        {
+            return DateTime.Today.AddYears(iYears).ToString("yyyy-MM-dd");
+        }
+
         // A name no other test of the run uses.
         public static string Unique(string sStem)
         {

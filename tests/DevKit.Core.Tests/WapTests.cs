@@ -1,4 +1,3 @@
-using System;
 using DevKit.Core;
 using Xunit;
 
@@ -64,8 +63,8 @@ namespace DevKit.Core.Tests
             Assert.True(Site(sUserName).wapCheck());
             APIWap oWap = Opened(sUserName);
             Assert.Equal(10, oWap.getCipher().Length);
-            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), oWap.getCreationDate());
-            Assert.Equal(DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), oWap.getExpirationDate());
+            Assert.Equal(StandIn.Years(0), oWap.getCreationDate());
+            Assert.Equal(StandIn.Years(1), oWap.getExpirationDate());
             APIWap oCheck = Site(sUserName);
             Assert.False(oCheck.wapCheck());
             Assert.Equal("6901", oCheck.getCode());
@@ -88,7 +87,7 @@ namespace DevKit.Core.Tests
             APIWap oWap = Opened(StandIn.Unique("wapuser"));
             oWap.setPeriod(2);
             Assert.True(oWap.wapRenew(), oWap.getMessage());
-            Assert.Equal(DateTime.Today.AddYears(3).ToString("yyyy-MM-dd"), oWap.getExpirationDate());
+            Assert.Equal(StandIn.Years(3), oWap.getExpirationDate());
         }
 
         [Fact]
@@ -97,7 +96,7 @@ namespace DevKit.Core.Tests
             APIWap oWap = Opened(StandIn.Unique("wapuser"));
             oWap.setProduct("WAP_B");
             Assert.True(oWap.wapUpdate(), oWap.getMessage());
-            Assert.Equal(DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), oWap.getExpirationDate());
+            Assert.Equal(StandIn.Years(1), oWap.getExpirationDate());
             APIWap oStranger = Site(oWap.getUserName());
             oStranger.setAgent("agent2", "pass2");
             Assert.False(oStranger.wapUpdate());
@@ -111,10 +110,10 @@ namespace DevKit.Core.Tests
             oWap.setPlugin("guestbook");
             Assert.True(oWap.wapPlugNew(), oWap.getMessage());
             Assert.Equal("guestbook", oWap.getPlugin());
-            Assert.Equal(DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), oWap.getExpirationDate());
+            Assert.Equal(StandIn.Years(1), oWap.getExpirationDate());
             oWap.setPeriod(2);
             Assert.True(oWap.wapPlugRenew(), oWap.getMessage());
-            Assert.Equal(DateTime.Today.AddYears(3).ToString("yyyy-MM-dd"), oWap.getExpirationDate());
+            Assert.Equal(StandIn.Years(3), oWap.getExpirationDate());
         }
     }
 }

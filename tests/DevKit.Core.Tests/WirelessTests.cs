@@ -1,4 +1,3 @@
-using System;
 using DevKit.Core;
 using Xunit;
 
@@ -54,8 +53,8 @@ namespace DevKit.Core.Tests
         {
             Assert.True(Address(StandIn.Unique("短信网址")).smsCheck());
             APIWireless oSms = Registered();
-            Assert.Equal(DateTime.Today.ToString("yyyy-MM-dd"), oSms.getCreationDate());
-            Assert.Equal(DateTime.Today.AddYears(1).ToString("yyyy-MM-dd"), oSms.getExpirationDate());
+            Assert.Equal(StandIn.Years(0), oSms.getCreationDate());
+            Assert.Equal(StandIn.Years(1), oSms.getExpirationDate());
             APIWireless oCheck = Address(oSms.getSMSName());
             Assert.False(oCheck.smsCheck());
             Assert.Equal("5902", oCheck.getCode());
@@ -67,7 +66,7 @@ namespace DevKit.Core.Tests
             APIWireless oSms = Registered();
             oSms.setPeriod(2);
             Assert.True(oSms.smsRenew(), oSms.getMessage());
-            Assert.Equal(DateTime.Today.AddYears(3).ToString("yyyy-MM-dd"), oSms.getExpirationDate());
+            Assert.Equal(StandIn.Years(3), oSms.getExpirationDate());
         }
 
         [Fact]
