@@ -667,8 +667,7 @@ namespace DevKit.Core
       oElementE = m_oXML.CreateElement("encode");
       oElementE.InnerText = m_sEncode;
       oRequest.AppendChild(oElementE);
-      // The current m_sCipher is sent as the old value. After success, m_sCipher is not replaced
-      // by sNewCipher.
+      // The current m_sCipher is sent as the old value. After success, m_sCipher becomes sNewCipher.
       oElementE = m_oXML.CreateElement("oldcipher");
       oElementE.InnerText = m_sCipher;
       oRequest.AppendChild(oElementE);
@@ -679,6 +678,7 @@ namespace DevKit.Core
       // 数据发送
       if (sendServer() == false)
       return false;
+      m_sCipher = sNewCipher;
       return true;
 		}
 

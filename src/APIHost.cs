@@ -256,14 +256,14 @@ namespace DevKit.Core
 			//对返回信息的处理
 			try
 			{
-				// The response parsing is the same as for binding: the result items are merged
-				// into the local list, so this call does not remove anything from the local list.
+				// The local list is replaced by the result items, the domains still bound.
 				XmlNodeList oBindList;
 				m_sProduct=getContent("/boot/result/product");
 				m_sUserName=getContent("/boot/result/username");
 				m_sHost=getContent("/boot/result/host");
 				oBindList=this.m_oServerXML.SelectNodes("//boot/result/bind/item");
 				//绑定域名
+				m_aBindDomain = new ArrayList();
 				foreach(XmlNode oItem in oBindList)
 					setBindDomain(oItem.InnerText);
 			}

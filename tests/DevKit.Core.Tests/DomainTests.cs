@@ -184,10 +184,17 @@ namespace DevKit.Core.Tests
         public void CipherChangesOnlyFromTheCurrentOne()
         {
             APIDomain oDomain = Registered();
+            string sOld = oDomain.getCipher();
             Assert.True(oDomain.domainSetCipher("NewCipher9"), oDomain.getMessage());
+            Assert.Equal("NewCipher9", oDomain.getCipher());
             Assert.Equal("NewCipher9", Status(oDomain.getDomainName()).getCipher());
-            Assert.False(oDomain.domainSetCipher("Other1234"));
-            Assert.Equal("2005", oDomain.getCode());
+            Assert.True(oDomain.domainSetCipher("Other1234"), oDomain.getMessage());
+            Assert.Equal("Other1234", Status(oDomain.getDomainName()).getCipher());
+
+            APIDomain oStale = Open(oDomain.getDomainName());
+            oStale.setCipher(sOld);
+            Assert.False(oStale.domainSetCipher("Third5678"));
+            Assert.Equal("2005", oStale.getCode());
         }
 
         [Fact]

@@ -154,6 +154,7 @@ namespace DevKit.Core.Tests
 
             oHost.setBindDomain(new ArrayList { sKept });
             Assert.True(oHost.hostBindDelete(), oHost.getMessage());
+            Assert.Equal(sAdded, Assert.Single(oHost.getBindDomain()));
             Assert.Equal(sAdded, Assert.Single(Status(oHost).getBindDomain()));
         }
 
