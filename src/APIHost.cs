@@ -462,7 +462,9 @@ namespace DevKit.Core
 				// extra domain check and "pk_..." does not.
 				if(Regex.IsMatch(m_sProduct,"^PK_"))
 				{
-					// An empty domain list passes this check because the loop body never runs.
+					// An empty domain list is refused as well.
+					if(m_aBindDomain.Count==0)
+						setMessage("3908","你买的是打包产品,必须要有域名");
 					foreach(string domain in m_aBindDomain)
 					{
 						if(!Function.checkDomain(domain))
@@ -778,8 +780,8 @@ namespace DevKit.Core
 			//如果是打包产品,需要判断一下域名的合法性
 			try
 			{
-				// The package-product check looks at the current product, not at sNewProduct.
-				if(Regex.IsMatch(m_sProduct,"^PK_"))
+				// The package-product check looks at the new product, sNewProduct.
+				if(Regex.IsMatch(sNewProduct,"^PK_"))
 				{
 					foreach(string domain in m_aBindDomain)
 					{

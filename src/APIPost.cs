@@ -535,17 +535,17 @@ public class APIPost : InitFactory
 	}
 
 	/// <summary>
-	/// The only check here is on length, so a string of 1 to 11 characters that is not a number
-	/// still reaches int.Parse, which throws. Values beyond the int range throw as well.
+	/// A string of 1 to 11 characters that is not an int, such as a word, a decimal or a value
+	/// beyond the int range, records 4903 and returns false as well.
 	/// </summary>
 	public bool setQuantity(string sQuantity)
 	{
-		if(!Function.checkLength(sQuantity, 1, 11))
+		int iQuantity;
+		if(!Function.checkLength(sQuantity, 1, 11) || !int.TryParse(sQuantity, out iQuantity))
 		{
 			setMessage("4903", "Quantity个数不符合要求，长度范围为1-11");
 			return false;
 		}
-		int iQuantity = int.Parse(sQuantity);
 		m_iQuantity = iQuantity;
 		return true;
 	}

@@ -162,13 +162,14 @@ namespace DevKit.Core
 		}
 		public bool setPeriod(string sPeriod)
 		{
-			if(!Function.checkLength(sPeriod,1,11))
+			// Text of 1-11 characters that is not an Int32 is refused with 6905 as well.
+			int iPeriod;
+			if(!Function.checkLength(sPeriod,1,11) || !Int32.TryParse(sPeriod, out iPeriod))
 			{
 				setMessage("6905","产品年限不符合要求，长度范围为1-11");
 				return false;
 			}
-			// Int32.Parse throws on non-numeric text even when its length is within 1-11.
-			m_iPeriod = Int32.Parse(sPeriod);
+			m_iPeriod = iPeriod;
 			return true;
 		}
 		public bool setPlugin(string sPlugin)
@@ -217,8 +218,8 @@ namespace DevKit.Core
 		/// </summary>
 		public bool wapCheck()
 		{
-			// An empty user name records 6907, but the request is still built and sent.
-			if (m_sUserName == "")setMessage("6907","没有获取到注册名称username");
+			// An empty user name records 6907 and stops the call.
+			if (m_sUserName == ""){setMessage("6907","没有获取到注册名称username");return false;}
 
 			setXML("WAP_CHECK",m_sUserName);
 

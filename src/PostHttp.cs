@@ -25,6 +25,11 @@ namespace DevKit.Core
         private string m_sServerUrl;
         private string m_sXmlContent;
         private string m_sXmlReturn;
+        /// <summary>
+        /// One save at a time in the process, so saves from several threads do not collide on the
+        /// day's file.
+        /// </summary>
+        private static object m_oSaveLock = new object();
 
         public bool addFields(string sXmlContent)
         {
@@ -104,34 +109,30 @@ namespace DevKit.Core
             {
                 string sDate  = DateTime.Now.ToString("yyyy-MM-dd");
                 string sDate2 = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
-                FileStream   fs;
+                FileStream   fs = null;
                 StreamWriter sw;
-                TextWriter   oConsole = Console.Out;
+                lock (m_oSaveLock)
                 try
                 {
                     fs = new FileStream(m_bSaveDebug + sDate + ".xml", FileMode.Append);
                     sw = new StreamWriter((System.IO.Stream)fs);
-                    // Redirects the process-wide Console output to this file while the log is
-                    // written; the earlier Console.Out is set back afterwards.
-                    Console.SetOut(sw);
-                    Console.WriteLine("--------time:" + sDate2 + "-----------------------------------------------");
-                    Console.WriteLine("server:" + m_sServerUrl);
+                    // Written to this file's own writer; the process-wide Console is not touched.
+                    sw.WriteLine("--------time:" + sDate2 + "-----------------------------------------------");
+                    sw.WriteLine("server:" + m_sServerUrl);
                     try
                     {
-                        Console.WriteLine("local:" + HttpContext.Current.Request.ServerVariables["SERVER_NAME"].ToString() + System.Web.HttpContext.Current.Request.Url.PathAndQuery);
+                        sw.WriteLine("local:" + HttpContext.Current.Request.ServerVariables["SERVER_NAME"].ToString() + System.Web.HttpContext.Current.Request.Url.PathAndQuery);
                     }
                     catch
                     {
                     }
-                    Console.WriteLine("------");
-                    // This overwrites the stored request, so every later save adds more line
-                    // breaks to the same text.
-                    m_sXmlContent = m_sXmlContent.Replace(">", ">\r\n");
-                    Console.WriteLine(m_sXmlContent);
-                    Console.WriteLine("------");
-                    Console.WriteLine(m_sXmlReturn);
-                    Console.WriteLine("------------------------------------------------------------------------------");
-                    Console.WriteLine("");
+                    sw.WriteLine("------");
+                    // The logged copy gets line breaks; the stored request is left as it was.
+                    sw.WriteLine(m_sXmlContent.Replace(">", ">\r\n"));
+                    sw.WriteLine("------");
+                    sw.WriteLine(m_sXmlReturn);
+                    sw.WriteLine("------------------------------------------------------------------------------");
+                    sw.WriteLine("");
                     sw.Close();
                 }
                 catch
@@ -140,7 +141,7 @@ namespace DevKit.Core
                 }
                 finally
                 {
-                    Console.SetOut(oConsole);
+                    if (fs != null) fs.Close();
                 }
             }
         }

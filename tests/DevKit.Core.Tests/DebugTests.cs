@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net.Mail;
 using System.Text;
+using System.Threading;
 using DevKit.Core;
 using MimeKit;
 using netDumbster.smtp;
@@ -63,24 +64,42 @@ namespace DevKit.Core.Tests
         }
 
         [Fact]
-        public void ConsoleStillWritesAfterALoggedRequest()
+        public void ConsoleAndEveryEntryStayWhileTwoThreadsLog()
         {
             string sPrefix = Path.Combine(Path.GetTempPath(), "devkit-" + Guid.NewGuid().ToString("N") + "-");
+            string sFile = sPrefix + DateTime.Now.ToString("yyyy-MM-dd") + ".xml";
             TextWriter oConsole = Console.Out;
             StringWriter oCaught = new StringWriter();
             Console.SetOut(oCaught);
             try
             {
-                APIDomain oDomain = Checker();
-                oDomain.setSaveDebug(sPrefix);
-                Assert.True(oDomain.domainCheck());
-                Console.WriteLine("still here");
-                Assert.Equal("still here" + Environment.NewLine, oCaught.ToString());
+                ThreadStart oLogged = () =>
+                {
+                    for (int i = 0; i < 500; i++)
+                    {
+                        PostHttp oPost = new PostHttp();
+                        oPost.m_bSaveDebug = sPrefix;
+                        oPost.addFields("<boot><command>DOMAIN_CHECK</command></boot>");
+                        oPost.saveDebug();
+                    }
+                };
+                Thread[] aThread = { new Thread(oLogged), new Thread(oLogged) };
+                foreach (Thread oThread in aThread) oThread.Start();
+                int iWritten = 0;
+                while (aThread.Any(oThread => oThread.IsAlive))
+                {
+                    Console.WriteLine("still here");
+                    iWritten++;
+                }
+                Assert.Equal(iWritten, oCaught.ToString().Split('\n').Length - 1);
+                string sLog = File.ReadAllText(sFile);
+                Assert.DoesNotContain("still here", sLog);
+                Assert.Equal(1000, sLog.Split(new[] { "<command>\r\nDOMAIN_CHECK" }, StringSplitOptions.None).Length - 1);
             }
             finally
             {
                 Console.SetOut(oConsole);
-                File.Delete(sPrefix + DateTime.Now.ToString("yyyy-MM-dd") + ".xml");
+                File.Delete(sFile);
             }
         }
 

@@ -75,6 +75,9 @@ namespace DevKit.Core.Tests
         {
             APIPost oPost = Opened(StandIn.Unique("mail") + ".com");
             APIPost oWrong = Service(oPost.getDomain());
+            Assert.False(oWrong.setQuantity("six"));
+            Assert.Equal("4903", oWrong.getCode());
+            oWrong.cleanMessage();
             oWrong.setQuantity(6);
             Assert.False(oWrong.postUpdate("MAIL_B", 10));
             Assert.Equal("2005", oWrong.getCode());

@@ -85,6 +85,9 @@ namespace DevKit.Core.Tests
         public void RenewAddsThePeriod()
         {
             APIWap oWap = Opened(StandIn.Unique("wapuser"));
+            Assert.False(oWap.setPeriod("two"));
+            Assert.Equal("6905", oWap.getCode());
+            oWap.cleanMessage();
             oWap.setPeriod(2);
             Assert.True(oWap.wapRenew(), oWap.getMessage());
             Assert.Equal(StandIn.Years(3), oWap.getExpirationDate());
