@@ -34,10 +34,9 @@ namespace DevKit.Core
             this.m_sMessage = "NO";
         }
 
-        private String creatChecksum(String sCommand,String sParam)
+        private String createChecksum(String sCommand,String sParam)
         {
-           String sChecksum= DevKit.Core.Function.MD5Encrypt(sCommand + m_sUserName + sParam + DevKit.Core.Function.MD5Encrypt(m_sLinkPass));
-           return sChecksum;
+           return Function.MD5Encrypt(sCommand + m_sUserName + sParam + Function.MD5Encrypt(m_sLinkPass));
         }
 
         protected String getAgentID()
@@ -64,12 +63,12 @@ namespace DevKit.Core
             String sResult = "";
             try
             {
-                XmlAttributeCollection p = oNode.Attributes;
-                for (int i = 0; i < p.Count; i++)
+                XmlAttributeCollection oAttributes = oNode.Attributes;
+                for (int i = 0; i < oAttributes.Count; i++)
                 {
-                    if (p.Item(i).Name == sValue)
+                    if (oAttributes.Item(i).Name == sValue)
                     {
-                        sResult = p.Item(i).Value;
+                        sResult = oAttributes.Item(i).Value;
                     }
                 }
             }
@@ -139,7 +138,7 @@ namespace DevKit.Core
                     }
                     catch (Exception exception)
                     {
-                        this.setMessage("1902", "XML解析错误：" + exception.Message.ToString());
+                        this.setMessage("1902", "XML解析错误：" + exception.Message);
                         return false;
                     }
                 }
@@ -200,7 +199,7 @@ namespace DevKit.Core
                 m_oXML.ChildNodes.Item(1).AppendChild(oElement);
                 
                 oElement = m_oXML.CreateElement("", "checksum", "");
-                oText = m_oXML.CreateTextNode(this.creatChecksum(sCommand, sParam));
+                oText = m_oXML.CreateTextNode(this.createChecksum(sCommand, sParam));
                 oElement.AppendChild(oText);
                 m_oXML.ChildNodes.Item(1).AppendChild(oElement);
             }
