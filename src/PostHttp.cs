@@ -76,7 +76,7 @@ namespace DevKit.Core
             try
             {
                 System.IO.Stream stream = _httpRequest.GetRequestStream();
-                stream.Write(bytes, 0, bytes.GetLength(0));
+                stream.Write(bytes, 0, bytes.Length);
                 stream.Close();
                 showDebug("PostHttp::成功向远程URL发送数据:", m_sXmlContent.Replace(">", ">\n"));
                 System.IO.Stream responseStream = ((HttpWebResponse)_httpRequest.GetResponse()).GetResponseStream();
@@ -115,7 +115,7 @@ namespace DevKit.Core
                 try
                 {
                     fs = new FileStream(m_bSaveDebug + sDate + ".xml", FileMode.Append);
-                    sw = new StreamWriter((System.IO.Stream)fs);
+                    sw = new StreamWriter(fs);
                     // Written to this file's own writer; the process-wide Console is not touched.
                     sw.WriteLine("--------time:" + sDate2 + "-----------------------------------------------");
                     sw.WriteLine("server:" + m_sServerUrl);
