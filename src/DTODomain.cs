@@ -150,14 +150,14 @@ namespace DevKit.Core
 
         public bool setCityEN(string sCityEN)
         {
-            if (!DevKit.Core.Function.checkLength(sCityEN, 1, 20))
+            if (!Function.checkLength(sCityEN, 1, 20))
             {
-                base.setMessage("2806", "域名联系人：城市名称 英文必须为1-100个字符");
+                setMessage("2806", "域名联系人：城市名称 英文必须为1-100个字符");
                 return false;
             }
-            if (!DevKit.Core.Function.checkEnglish(sCityEN))
+            if (!Function.checkEnglish(sCityEN))
             {
-                base.setMessage("2806", "域名联系人：城市名称 英文必须为英文");
+                setMessage("2806", "域名联系人：城市名称 英文必须为英文");
                 return false;
             }
             this.m_sCityEN = sCityEN;
@@ -166,9 +166,9 @@ namespace DevKit.Core
 
         public bool setCityZH(string sCityZH)
         {
-            if (!DevKit.Core.Function.checkLength(sCityZH, 1, 20))
+            if (!Function.checkLength(sCityZH, 1, 20))
             {
-                base.setMessage("2805", "域名联系人：城市名称 中文必须为1-20个字符");
+                setMessage("2805", "域名联系人：城市名称 中文必须为1-20个字符");
                 return false;
             }
             this.m_sCityZH = sCityZH;
@@ -177,14 +177,14 @@ namespace DevKit.Core
 
         public bool setCountry(string sCountry)
         {
-            if (!DevKit.Core.Function.checkLength(sCountry, 2, 2))
+            if (!Function.checkLength(sCountry, 2, 2))
             {
-                base.setMessage("2808", "域名联系人：国家名称 代码必须为2个字符");
+                setMessage("2808", "域名联系人：国家名称 代码必须为2个字符");
                 return false;
             }
-            if (!DevKit.Core.Function.checkEnglish(sCountry))
+            if (!Function.checkEnglish(sCountry))
             {
-                base.setMessage("2808", "域名联系人：国家名称 代码必须为英文");
+                setMessage("2808", "域名联系人：国家名称 代码必须为英文");
                 return false;
             }
             this.m_sCountry = sCountry;
@@ -193,9 +193,9 @@ namespace DevKit.Core
 
         public bool setEmail(string sEmail)
         {
-            if (!DevKit.Core.Function.checkEmail(sEmail))
+            if (!Function.checkEmail(sEmail))
             {
-                base.setMessage("2921", "邮件地址不符合要求");
+                setMessage("2921", "邮件地址不符合要求");
                 return false;
             }
             this.m_sEmail = sEmail;
@@ -204,9 +204,9 @@ namespace DevKit.Core
 
         public bool setFaxAreaCode(string sFaxAreaCode)
         {
-            if (!DevKit.Core.Function.checkNumber(sFaxAreaCode, 1, 4))
+            if (!Function.checkNumber(sFaxAreaCode, 1, 4))
             {
-                base.setMessage("2818", "域名联系人：传真 地区代码必须为1-4个数字");
+                setMessage("2818", "域名联系人：传真 地区代码必须为1-4个数字");
                 return false;
             }
             this.m_sFaxAreaCode = sFaxAreaCode;
@@ -215,9 +215,9 @@ namespace DevKit.Core
 
         public bool setFaxExt(string sFaxExt)
         {
-            if (!DevKit.Core.Function.checkNumber(sFaxExt, 0, 5))
+            if (!Function.checkNumber(sFaxExt, 0, 5))
             {
-                base.setMessage("2820", "域名联系人：传真 传真分机必须为0-5个数字");
+                setMessage("2820", "域名联系人：传真 传真分机必须为0-5个数字");
                 return false;
             }
             this.m_sFaxExt = sFaxExt;
@@ -226,9 +226,9 @@ namespace DevKit.Core
 
         public bool setFaxNumber(string sFaxNumber)
         {
-            if (!DevKit.Core.Function.checkNumber(sFaxNumber, 1, 11))
+            if (!Function.checkNumber(sFaxNumber, 1, 11))
             {
-                base.setMessage("2819", "域名联系人：传真 传真号码必须为1-11个数字");
+                setMessage("2819", "域名联系人：传真 传真号码必须为1-11个数字");
                 return false;
             }
             this.m_sFaxNumber = sFaxNumber;
@@ -237,9 +237,9 @@ namespace DevKit.Core
 
         public bool setFaxRegionCode(string sFaxRegionCode)
         {
-            if (!DevKit.Core.Function.checkNumber(sFaxRegionCode, 1, 3))
+            if (!Function.checkNumber(sFaxRegionCode, 1, 3))
             {
-                base.setMessage("2817", "域名联系人：传真 国家代码必须为1-3个数字");
+                setMessage("2817", "域名联系人：传真 国家代码必须为1-3个数字");
                 return false;
             }
             this.m_sFaxRegionCode = sFaxRegionCode;
@@ -248,9 +248,9 @@ namespace DevKit.Core
 
         public bool setManager(string sManager)
         {
-            if (!DevKit.Core.Function.checkLength(sManager, 1, 25))
+            if (!Function.checkLength(sManager, 1, 25))
             {
-                base.setMessage("2822", "域名联系人：管理人必须为1-20个字符");
+                setMessage("2822", "域名联系人：管理人必须为1-20个字符");
                 return false;
             }
             this.m_sManager = sManager;
@@ -259,14 +259,14 @@ namespace DevKit.Core
 
         public bool setNameEN(string sNameEN)
         {
-            if (!DevKit.Core.Function.checkLength(sNameEN, 1, 30))
+            if (!Function.checkLength(sNameEN, 1, 30))
             {
-                base.setMessage("2812", "域名联系人：英文姓名必须为1-30个字符");
+                setMessage("2812", "域名联系人：英文姓名必须为1-30个字符");
                 return false;
             }
-            if (!DevKit.Core.Function.checkEnglish(sNameEN))
+            if (!Function.checkEnglish(sNameEN))
             {
-                base.setMessage("2812", "域名联系人：英文姓名必须为英文");
+                setMessage("2812", "域名联系人：英文姓名必须为英文");
                 return false;
             }
             this.m_sNameEN = sNameEN;
@@ -275,9 +275,9 @@ namespace DevKit.Core
 
         public bool setNameZH(string sNameZH)
         {
-            if (!DevKit.Core.Function.checkLength(sNameZH, 1, 20))
+            if (!Function.checkLength(sNameZH, 1, 20))
             {
-                base.setMessage("2811", "域名联系人：中文姓名必须为1-20个字符");
+                setMessage("2811", "域名联系人：中文姓名必须为1-20个字符");
                 return false;
             }
             this.m_sNameZH = sNameZH;
@@ -286,14 +286,14 @@ namespace DevKit.Core
 
         public bool setOrganizationEN(string sOrganizationEN)
         {
-            if (!DevKit.Core.Function.checkLength(sOrganizationEN, 1, 80))
+            if (!Function.checkLength(sOrganizationEN, 1, 80))
             {
-                base.setMessage("2802", "域名联系人：单位名称 英文必须为1-80个字符");
+                setMessage("2802", "域名联系人：单位名称 英文必须为1-80个字符");
                 return false;
             }
-            if (!DevKit.Core.Function.checkEnglish2(sOrganizationEN))
+            if (!Function.checkEnglish2(sOrganizationEN))
             {
-                base.setMessage("2802", "域名联系人：单位名称 英文必须为英文");
+                setMessage("2802", "域名联系人：单位名称 英文必须为英文");
                 return false;
             }
             this.m_sOrganizationEN = sOrganizationEN;
@@ -302,9 +302,9 @@ namespace DevKit.Core
 
         public bool setOrganizationZH(string sOrganizationZH)
         {
-            if (!DevKit.Core.Function.checkLength(sOrganizationZH, 1, 80))
+            if (!Function.checkLength(sOrganizationZH, 1, 80))
             {
-                base.setMessage("2801", "域名联系人：单位名称 中文必须为1-80个字符");
+                setMessage("2801", "域名联系人：单位名称 中文必须为1-80个字符");
                 return false;
             }
             this.m_sOrganizationZH = sOrganizationZH;
@@ -313,9 +313,9 @@ namespace DevKit.Core
 
         public bool setPhoneAreaCode(string sPhoneAreaCode)
         {
-            if (!DevKit.Core.Function.checkNumber(sPhoneAreaCode, 1, 4))
+            if (!Function.checkNumber(sPhoneAreaCode, 1, 4))
             {
-                base.setMessage("2814", "域名联系人：电话 地区代码必须为1-4个数字");
+                setMessage("2814", "域名联系人：电话 地区代码必须为1-4个数字");
                 return false;
             }
             this.m_sPhoneAreaCode = sPhoneAreaCode;
@@ -324,9 +324,9 @@ namespace DevKit.Core
 
         public bool setPhoneExt(string sPhoneExt)
         {
-            if (!DevKit.Core.Function.checkNumber(sPhoneExt, 0, 5))
+            if (!Function.checkNumber(sPhoneExt, 0, 5))
             {
-                base.setMessage("2816", "域名联系人：电话 分机号码必须为0-5个数字");
+                setMessage("2816", "域名联系人：电话 分机号码必须为0-5个数字");
                 return false;
             }
             this.m_sPhoneExt = sPhoneExt;
@@ -335,9 +335,9 @@ namespace DevKit.Core
 
         public bool setPhoneNumber(string sPhoneNumber)
         {
-            if (!DevKit.Core.Function.checkNumber(sPhoneNumber, 1, 11))
+            if (!Function.checkNumber(sPhoneNumber, 1, 11))
             {
-                base.setMessage("2815", "域名联系人：电话 电话号码必须为1-11个数字");
+                setMessage("2815", "域名联系人：电话 电话号码必须为1-11个数字");
                 return false;
             }
             this.m_sPhoneNumber = sPhoneNumber;
@@ -346,9 +346,9 @@ namespace DevKit.Core
 
         public bool setPhoneRegionCode(string sPhoneRegionCode)
         {
-            if (!DevKit.Core.Function.checkNumber(sPhoneRegionCode, 1, 3))
+            if (!Function.checkNumber(sPhoneRegionCode, 1, 3))
             {
-                base.setMessage("2813", "域名联系人：电话 国家代码必须为1-3个数字");
+                setMessage("2813", "域名联系人：电话 国家代码必须为1-3个数字");
                 return false;
             }
             this.m_sPhoneRegionCode = sPhoneRegionCode;
@@ -357,9 +357,9 @@ namespace DevKit.Core
 
         public bool setPostcode(string sPostcode)
         {
-            if (!DevKit.Core.Function.checkNumber(sPostcode, 4, 10))
+            if (!Function.checkNumber(sPostcode, 4, 10))
             {
-                base.setMessage("2809", "域名联系人：邮政编码必须为4-10个字符");
+                setMessage("2809", "域名联系人：邮政编码必须为4-10个字符");
                 return false;
             }
             this.m_sPostcode = sPostcode;
@@ -368,14 +368,14 @@ namespace DevKit.Core
 
         public bool setProvince(string sProvince)
         {
-            if (!DevKit.Core.Function.checkLength(sProvince, 2, 2))
+            if (!Function.checkLength(sProvince, 2, 2))
             {
-                base.setMessage("2807", "域名联系人：省份名称 代码必须为2个字符");
+                setMessage("2807", "域名联系人：省份名称 代码必须为2个字符");
                 return false;
             }
-            if (!DevKit.Core.Function.checkEnglish(sProvince))
+            if (!Function.checkEnglish(sProvince))
             {
-                base.setMessage("2807", "域名联系人：省份名称 代码必须为英文");
+                setMessage("2807", "域名联系人：省份名称 代码必须为英文");
                 return false;
             }
             this.m_sProvince = sProvince;
@@ -384,14 +384,14 @@ namespace DevKit.Core
 
         public bool setStreetEN(string sStreetEN)
         {
-            if (!DevKit.Core.Function.checkLength(sStreetEN, 1, 100))
+            if (!Function.checkLength(sStreetEN, 1, 100))
             {
-                base.setMessage("2804", "域名联系人：通信地址 英文必须为1-100个字符");
+                setMessage("2804", "域名联系人：通信地址 英文必须为1-100个字符");
                 return false;
             }
-            if (!DevKit.Core.Function.checkEnglish(sStreetEN))
+            if (!Function.checkEnglish(sStreetEN))
             {
-                base.setMessage("2804", "域名联系人：通信地址 英文必须为英文");
+                setMessage("2804", "域名联系人：通信地址 英文必须为英文");
                 return false;
             }
             this.m_sStreetEN = sStreetEN;
@@ -400,9 +400,9 @@ namespace DevKit.Core
 
         public bool setStreetZH(string sStreetZH)
         {
-            if (!DevKit.Core.Function.checkLength(sStreetZH, 1, 100))
+            if (!Function.checkLength(sStreetZH, 1, 100))
             {
-                base.setMessage("2803", "域名联系人：通信地址 中文必须为1-100个字符");
+                setMessage("2803", "域名联系人：通信地址 中文必须为1-100个字符");
                 return false;
             }
             this.m_sStreetZH = sStreetZH;
@@ -411,13 +411,13 @@ namespace DevKit.Core
 
         public bool setTrade(string sTrade)
         {
-            string str = sTrade.Trim();
-            if (!DevKit.Core.Function.checkLength(str, 2, 3))
+            sTrade = sTrade.Trim();
+            if (!Function.checkLength(sTrade, 2, 3))
             {
-                base.setMessage("2823", "域名联系人：行业 编码必须为2-3个字符");
+                setMessage("2823", "域名联系人：行业 编码必须为2-3个字符");
                 return false;
             }
-            this.m_sTrade = str;
+            this.m_sTrade = sTrade;
             return true;
         }
     }
