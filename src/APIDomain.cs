@@ -4,7 +4,6 @@ using System.Net;
 using System.Net.Mail;
 using System.Text;
 using System.Xml;
-using DevKit.Core;
 
 namespace DevKit.Core 
 {
@@ -192,9 +191,6 @@ namespace DevKit.Core
       XmlNodeList oXMLList = m_oServerXML.SelectNodes("//boot/result/nameserver/item");
       foreach (XmlNode oXMLNode in oXMLList) 
       {
-				// setNameServer ignores names already in the list, so repeating the call adds
-				// nothing.
-				setNameServer(oXMLNode.InnerText);
         setNameServer(oXMLNode.InnerText);
       }
       return true;
@@ -453,18 +449,18 @@ namespace DevKit.Core
       {
         if (oDomainContact["tag"].ToString() == "ORG")
         {
-          DTODomain oContact1 = (DTODomain)oDomainContact["contact"];
+          DTODomain oOrgContact = (DTODomain)oDomainContact["contact"];
           // An ORG entry replaces whatever inTag held, and an ADM entry appends to it. The order
           // of entries in m_aDomainContact therefore decides the result. With ORG first you get
           // the organization names followed by the e-mail. With ADM first, the e-mail is dropped
           // when ORG arrives.
-          inTag = oContact1.getOrganizationZH()+oContact1.getOrganizationEN();
+          inTag = oOrgContact.getOrganizationZH()+oOrgContact.getOrganizationEN();
           iTag++;
         }
         if(oDomainContact["tag"].ToString() == "ADM")
         {
-          DTODomain oContact2 = (DTODomain)oDomainContact["contact"];
-          inTag = inTag + oContact2.getEmail();
+          DTODomain oAdmContact = (DTODomain)oDomainContact["contact"];
+          inTag = inTag + oAdmContact.getEmail();
           iTag++;
         }
       }    
@@ -1376,10 +1372,10 @@ namespace DevKit.Core
         if (oHost["ip"].ToString() == sIP && oHost["name"].ToString() == sName) 
         return true;
       }
-      Hashtable oHost1 = new Hashtable();
-      oHost1.Add("ip", sIP);
-      oHost1.Add("name", sName);
-      m_aHost.Add(oHost1);
+      Hashtable oNewHost = new Hashtable();
+      oNewHost.Add("ip", sIP);
+      oNewHost.Add("name", sName);
+      m_aHost.Add(oNewHost);
       return true;
     }
 
@@ -1499,10 +1495,10 @@ namespace DevKit.Core
       foreach(Hashtable oStatus in m_aStatus)
       if (oStatus["tag"].ToString() == sTag && oStatus["value"].ToString() == sValue) 
       return true;
-      Hashtable oStatus1 = new Hashtable();
-      oStatus1.Add("tag", sTag);
-      oStatus1.Add("value", sValue);
-      m_aStatus.Add(oStatus1);
+      Hashtable oNewStatus = new Hashtable();
+      oNewStatus.Add("tag", sTag);
+      oNewStatus.Add("value", sValue);
+      m_aStatus.Add(oNewStatus);
       return true;
     }
   }
