@@ -364,20 +364,20 @@ namespace DevKit.Core
 			try
 			{
 
-				DTOHost odDOTHostContact;
-				odDOTHostContact=new DTOHost();
-				odDOTHostContact.setOrganization(getContent("/boot/result/contact/organization"));
-				odDOTHostContact.setAddress(getContent("/boot/result/contact/street"));
-				odDOTHostContact.setCity(getContent("/boot/result/contact/city"));
-				odDOTHostContact.setProvince(getContent("/boot/result/contact/province"));
-				odDOTHostContact.setCountry(getContent("/boot/result/contact/country"));
-				odDOTHostContact.setPostcode(getContent("/boot/result/contact/postcode"));
-				odDOTHostContact.setName(getContent("/boot/result/contact/name"));
-				odDOTHostContact.setPhone(getContent("/boot/result/contact/phone"));
-				odDOTHostContact.setFax(getContent("/boot/result/contact/fax"));
-				odDOTHostContact.setEmail(getContent("/boot/result/contact/email"));
+				DTOHost oHostContact;
+				oHostContact=new DTOHost();
+				oHostContact.setOrganization(getContent("/boot/result/contact/organization"));
+				oHostContact.setAddress(getContent("/boot/result/contact/street"));
+				oHostContact.setCity(getContent("/boot/result/contact/city"));
+				oHostContact.setProvince(getContent("/boot/result/contact/province"));
+				oHostContact.setCountry(getContent("/boot/result/contact/country"));
+				oHostContact.setPostcode(getContent("/boot/result/contact/postcode"));
+				oHostContact.setName(getContent("/boot/result/contact/name"));
+				oHostContact.setPhone(getContent("/boot/result/contact/phone"));
+				oHostContact.setFax(getContent("/boot/result/contact/fax"));
+				oHostContact.setEmail(getContent("/boot/result/contact/email"));
 				//设置联系人
-				setContactInfo(odDOTHostContact);
+				setContactInfo(oHostContact);
 			}
 			catch{}
 			return true;
@@ -500,50 +500,50 @@ namespace DevKit.Core
 			oRequestNode.AppendChild(ele_product);
 
 			//处理联系人,现在是一个结点
-			DTOHost odDOTHostContact;
+			DTOHost oHostContact;
 			// This uses whatever contact was set last, either through setContactInfo,
 			// setContactAsp, or a previous hostGetContact call.
-			odDOTHostContact=this.getContactInfo();
+			oHostContact=this.getContactInfo();
 			XmlElement  ele_contact = m_oXML.CreateElement("contact");
 			//机构
 			ele_product = m_oXML.CreateElement("organization");
-			ele_product.InnerText=odDOTHostContact.getOrganization();
+			ele_product.InnerText=oHostContact.getOrganization();
 			ele_contact.AppendChild(ele_product);
 			//地址
 			ele_product = m_oXML.CreateElement("street");
-			ele_product.InnerText=odDOTHostContact.getAddress();
+			ele_product.InnerText=oHostContact.getAddress();
 			ele_contact.AppendChild(ele_product);
 			//城市
 			ele_product = m_oXML.CreateElement("city");
-			ele_product.InnerText=odDOTHostContact.getCity();
+			ele_product.InnerText=oHostContact.getCity();
 			ele_contact.AppendChild(ele_product);
 			//省份
 			ele_product = m_oXML.CreateElement("province");
-			ele_product.InnerText=odDOTHostContact.getProvince();
+			ele_product.InnerText=oHostContact.getProvince();
 			ele_contact.AppendChild(ele_product);
 			//国家
 			ele_product = m_oXML.CreateElement("country");
-			ele_product.InnerText=odDOTHostContact.getCountry();
+			ele_product.InnerText=oHostContact.getCountry();
 			ele_contact.AppendChild(ele_product);
 			//邮编
 			ele_product = m_oXML.CreateElement("postcode");
-			ele_product.InnerText=odDOTHostContact.getPostcode();
+			ele_product.InnerText=oHostContact.getPostcode();
 			ele_contact.AppendChild(ele_product);
 			//姓名
 			ele_product = m_oXML.CreateElement("name");
-			ele_product.InnerText=odDOTHostContact.getName();
+			ele_product.InnerText=oHostContact.getName();
 			ele_contact.AppendChild(ele_product);
 			//电话
 			ele_product = m_oXML.CreateElement("phone");
-			ele_product.InnerText=odDOTHostContact.getPhone();
+			ele_product.InnerText=oHostContact.getPhone();
 			ele_contact.AppendChild(ele_product);
 			//传真
 			ele_product = m_oXML.CreateElement("fax");
-			ele_product.InnerText=odDOTHostContact.getFax();
+			ele_product.InnerText=oHostContact.getFax();
 			ele_contact.AppendChild(ele_product);
 			//电子邮件
 			ele_product = m_oXML.CreateElement("email");
-			ele_product.InnerText=odDOTHostContact.getEmail();
+			ele_product.InnerText=oHostContact.getEmail();
 			ele_contact.AppendChild(ele_product);
 			//把联系人结点加入
 			oRequestNode.AppendChild(ele_contact);
@@ -672,50 +672,50 @@ namespace DevKit.Core
 
 			// The contact block is built from the currently held contact object in the same field
 			// order as in hostNew.
-			DTOHost odDOTHostContact;
-			odDOTHostContact=this.getContactInfo();
-			ele_product = m_oXML.CreateElement("contact");
+			DTOHost oHostContact;
+			oHostContact=this.getContactInfo();
+			XmlElement  ele_contact = m_oXML.CreateElement("contact");
 			//机构
-			XmlElement  ele_contact = m_oXML.CreateElement("organization");
-			ele_contact.InnerText=odDOTHostContact.getOrganization();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("organization");
+			ele_product.InnerText=oHostContact.getOrganization();
+			ele_contact.AppendChild(ele_product);
 			//地址
-			ele_contact = m_oXML.CreateElement("street");
-			ele_contact.InnerText=odDOTHostContact.getAddress();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("street");
+			ele_product.InnerText=oHostContact.getAddress();
+			ele_contact.AppendChild(ele_product);
 			//城市
-			ele_contact = m_oXML.CreateElement("city");
-			ele_contact.InnerText=odDOTHostContact.getCity();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("city");
+			ele_product.InnerText=oHostContact.getCity();
+			ele_contact.AppendChild(ele_product);
 			//省份
-			ele_contact = m_oXML.CreateElement("province");
-			ele_contact.InnerText=odDOTHostContact.getProvince();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("province");
+			ele_product.InnerText=oHostContact.getProvince();
+			ele_contact.AppendChild(ele_product);
 			//国家
-			ele_contact = m_oXML.CreateElement("country");
-			ele_contact.InnerText=odDOTHostContact.getCountry();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("country");
+			ele_product.InnerText=oHostContact.getCountry();
+			ele_contact.AppendChild(ele_product);
 			//邮编
-			ele_contact = m_oXML.CreateElement("postcode");
-			ele_contact.InnerText=odDOTHostContact.getPostcode();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("postcode");
+			ele_product.InnerText=oHostContact.getPostcode();
+			ele_contact.AppendChild(ele_product);
 			//姓名
-			ele_contact = m_oXML.CreateElement("name");
-			ele_contact.InnerText=odDOTHostContact.getName();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("name");
+			ele_product.InnerText=oHostContact.getName();
+			ele_contact.AppendChild(ele_product);
 			//电话
-			ele_contact = m_oXML.CreateElement("phone");
-			ele_contact.InnerText=odDOTHostContact.getPhone();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("phone");
+			ele_product.InnerText=oHostContact.getPhone();
+			ele_contact.AppendChild(ele_product);
 			//传真
-			ele_contact = m_oXML.CreateElement("fax");
-			ele_contact.InnerText=odDOTHostContact.getFax();
-			ele_product.AppendChild(ele_contact);
+			ele_product = m_oXML.CreateElement("fax");
+			ele_product.InnerText=oHostContact.getFax();
+			ele_contact.AppendChild(ele_product);
 			//电子邮件
-			ele_contact = m_oXML.CreateElement("email");
-			ele_contact.InnerText=odDOTHostContact.getEmail();
-			ele_product.AppendChild(ele_contact);
-			oRequestNode.AppendChild(ele_product);
+			ele_product = m_oXML.CreateElement("email");
+			ele_product.InnerText=oHostContact.getEmail();
+			ele_contact.AppendChild(ele_product);
+			oRequestNode.AppendChild(ele_contact);
 
 			// Nothing is read back from a successful response, so the local state stays as it was
 			// before the call.
