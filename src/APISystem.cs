@@ -34,12 +34,12 @@ namespace DevKit.Core
 			try
 			{
 				//Base64解码
-				Encoding iEncoding = Encoding.GetEncoding("gb2312");				
+				Encoding oEncoding = Encoding.GetEncoding("gb2312");				
 				// The result data arrives as Base64, and the decoded bytes are written to disk
 				// unchanged. Any decode or write exception reaches the catch below and is reported
 				// as code 1909.
 				byte[] bBase64 = Convert.FromBase64String(getContent("//boot/result/data"));
-				iEncoding.GetString(bBase64);
+				oEncoding.GetString(bBase64);
 
 				//生成文件
 				FileStream fStream = new FileStream(sToDir + sPackageName,FileMode.Create);
@@ -209,12 +209,10 @@ namespace DevKit.Core
 		{
 			setXML("SYSTEM_IP_LIST","");
 
-			bool iCode = sendServer();
-
 			ArrayList vResult = new ArrayList();
 			// A failed send also yields an empty list, so callers cannot tell it apart from a
 			// server with no authorized IPs.
-			if(iCode)
+			if(sendServer())
 			{
 				XmlNodeList xResults = m_oServerXML.SelectNodes("//boot/result/item");
 				
